@@ -102,6 +102,7 @@ public class EndingMenuConreoller : MonoBehaviour
     PlayerPrefs.SetInt("Best Score1",score[0]);
     PlayerPrefs.SetInt("Best Score2",score[1]);
     PlayerPrefs.SetInt("Best Score3",score[2]);
+    SSWPlatform.ReportScore(nowScore.ToString());
   }
 
   IEnumerator NewRecord(){

@@ -102,6 +102,7 @@ public class TitleMenuController : MonoBehaviour
   void WorldRankingButtonClick(){
     EffectMusicController.Instance.Play(enterClip); 
     Debug.Log("world ranking.........");
+    SSWPlatform.ShowRank();
   }
   void ShowSoundEffectButton()
   {
