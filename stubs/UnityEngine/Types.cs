@@ -158,8 +158,7 @@ namespace UnityEngine {
 
 	public static class Resources {
 		public static Object Load (string name) {
-			string folder = Path.Combine (AppContext.BaseDirectory, "Resources");
-			return Directory.Exists (folder) && Directory.GetFiles (folder, name + ".*").Length > 0 ? new AudioClip (name) : null;
+			return Directory.GetFiles (Path.Combine (AppContext.BaseDirectory, "Resources"), name + ".*").Length > 0 ? new AudioClip (name) : null;
 		}
 	}
 
