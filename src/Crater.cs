@@ -13,6 +13,6 @@ public class Crater : MonoBehaviour
     this.Recycle();
   }
   void OnDisable(){
-    iTween.Stop();
+    iTween.Stop(gameObject);
   }
 }

@@ -40,6 +40,8 @@ public class TitleMenuController : MonoBehaviour
       HelpMenu.gameObject.SetActive(true);
     }
     number++;
+    if(!this.gameObject.activeSelf)
+      return;
 
     feedbackButton.OnClick += FeedBackButtonClick;
     helpButton.OnClick += HelpButtonClick;

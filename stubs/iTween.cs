@@ -47,10 +47,11 @@ public class iTween : MonoBehaviour {
 		return tween;
 	}
 
-	public static void Stop () {
-		foreach (iTween tween in tweens)
+	public static void Stop (GameObject target) {
+		foreach (iTween tween in tweens.FindAll (t => t.gameObject == target)) {
+			tweens.Remove (tween);
 			Destroy (tween);
-		tweens.Clear ();
+		}
 	}
 
 	void Update () {

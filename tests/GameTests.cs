@@ -98,6 +98,11 @@ public class GameTests : Play {
 		Assert.InRange (Get<Renderer> ("Crater").material.color.a, 0.3f, 0.7f);
 		Run ("wait 1.5");
 		Assert.Equal (0, Count ("Crater") + Count ("Break1") + Count ("Break2") + Count ("Break3"));
+		Restart ();
+		GameManager._instance.Score = 20;
+		Enter (missSeed);
+		Run ("wait 7.2");
+		Assert.InRange (Get<Renderer> ("Crater").material.color.a, 0.3f, 0.7f);
 	}
 
 	[Fact]
