@@ -145,15 +145,15 @@ public class PlayerController : MonoBehaviour{
     {
       //score update
       scoreText.text = GameManager._instance.Score + "顆";
-      //left move
+      //right move
       if(isPress && leftButton.enabled && !isStop)
       {
-        PlayerMove_Left();
+        PlayerMove_Right();
       }
-      //right move
+      //left move
       if(isPress && rightButton.enabled && !isStop)
       {
-        PlayerMove_Right();
+        PlayerMove_Left();
       }
       //background update
       if(GameManager._instance.Score == 10){
@@ -173,15 +173,15 @@ public class PlayerController : MonoBehaviour{
       }
     }
   }
-  //moveleft animiation
-  void PlayerMove_Left()
+  //moveright animation
+  void PlayerMove_Right()
   { 
     transform.localScale = new Vector3(1f,1f,1f);
     playerAnimation.Play("playerMove");
     transform.Translate(Vector3.right*playerMoveSpeed*Time.deltaTime);
   }
-  //moveright animation
-  void PlayerMove_Right()
+  //moveleft animation
+  void PlayerMove_Left()
   { 
     transform.localScale = new Vector3(-1f,1f,1f);
     playerAnimation.Play("playerMove");
