@@ -1,4 +1,4 @@
-// Level 1, "GameScene", as its scene file would hold it (../shared/scene.md): the objects, their
+// Level 1, "GameScene", as its scene file would hold it: the objects, their
 // components, tags and positions, the wiring, and the prefabs as inactive templates.
 using UnityEngine;
 

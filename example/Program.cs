@@ -1,5 +1,5 @@
-// The start: the host's part that Unity plays for the game. It builds level 1, "GameScene", as
-// ../shared/scene.md holds it, loads it, runs frames and takes typed commands, one a line:
+// The start: the host's part that Unity plays for the game. It builds level 1, "GameScene",
+// loads it, runs frames and takes typed commands, one a line:
 // click NAME, down NAME, up NAME, key KEY (A, S, Escape), wait SECONDS, show, quit.
 using System;
 using UnityEngine;

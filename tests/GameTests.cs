@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The jobs of the game, played from the start with typed commands.
+// What the game does, played from the start with typed commands.
 public class GameTests : Play {
 	[Fact]
 	public void TitleScreenPlaysTitleMusicAndShowsTheSoundSetting () {

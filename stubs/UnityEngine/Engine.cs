@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop (not Unity): the host registers its level builders,
 // loads a level and runs frames; the engine sends the scripts their messages, moves bodies, raises
-// triggers, resumes coroutines and loads levels, as ../shared/engine.md describes.
+// triggers, resumes coroutines and loads levels.
 using System;
 using System.Collections;
 using System.Collections.Generic;
